@@ -76,7 +76,7 @@ namespace eDocPluginPrintDOC
 
             if( cbSaveAsFormat.Items.Count == 0 )
             {
-                foreach( MyUtils.SaveAsFormatSetts it in MyUtils.usedSaveAsType.SaveAsList )
+                foreach( SaveAsFormatSetts it in MyUtils.usedSaveAsType.SaveAsList )
                 {
                     cbSaveAsFormat.Items.Add( it );
                 }
@@ -116,7 +116,7 @@ namespace eDocPluginPrintDOC
             while( cbSaveAsFormat.Items.Count > 0 )
                 cbSaveAsFormat.Items.RemoveAt( 0 );
 
-            foreach( MyUtils.SaveAsFormatSetts it in MyUtils.usedSaveAsType.SaveAsList )
+            foreach( SaveAsFormatSetts it in MyUtils.usedSaveAsType.SaveAsList )
             {
                 cbSaveAsFormat.Items.Add( it );
             }
@@ -179,7 +179,7 @@ namespace eDocPluginPrintDOC
             if( MyUtils.xmlFiles.currentProfile.ExtractTextMethod != cbExtract.SelectedIndex )
                 return true;
 
-            if( MyUtils.xmlFiles.currentProfile.SaveAsFormat != cbSaveAsFormat.SelectedIndex )
+            if( MyUtils.xmlFiles.currentProfile.SaveAsFormat != ( int )MyUtils.usedSaveAsType.Get( cbSaveAsFormat.SelectedIndex ).saveAs )
                 return true;
 
             if( MyUtils.xmlFiles.currentProfile.LaunchApp != cbLaunchApp.Checked )

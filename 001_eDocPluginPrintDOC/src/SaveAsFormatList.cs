@@ -19,7 +19,7 @@ namespace eDocPluginPrintDOC
             int iIndex = 0;
             SaveAsFormatSetts setts = new SaveAsFormatSetts();
             setts.internalIndex = iIndex;
-            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.rtf;
+            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.richTextFormat;
             setts.description = "Rich Text";
             setts.ext = "rtf";
             SaveAsList.Add(setts);
@@ -27,7 +27,7 @@ namespace eDocPluginPrintDOC
 
             setts = new SaveAsFormatSetts();
             setts.internalIndex = iIndex;
-            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.docx;
+            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.wordprocessingML;
             setts.description = "MS Word";
             setts.ext = "docx";
             SaveAsList.Add(setts);
@@ -35,7 +35,7 @@ namespace eDocPluginPrintDOC
 
             setts = new SaveAsFormatSetts();
             setts.internalIndex = iIndex;
-            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.doc;
+            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.msWord;
             setts.description = "MS Word 97-2003";
             setts.ext = "doc";
             SaveAsList.Add(setts);
@@ -43,7 +43,7 @@ namespace eDocPluginPrintDOC
 
             setts = new SaveAsFormatSetts();
             setts.internalIndex = iIndex;
-            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.html;
+            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.htmlFormat;
             setts.description = "HTMLFormat";
             setts.ext = "html";
             SaveAsList.Add(setts);
@@ -53,7 +53,7 @@ namespace eDocPluginPrintDOC
             setts.internalIndex = iIndex;
             // The two plain-text entries both use the "txt" extension, so ext does not identify a
             // format.
-            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.AnsiText;
+            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.plainAnsiText;
             setts.description = "Plain ANSI Text";
             setts.ext = "txt";
             SaveAsList.Add(setts);
@@ -61,7 +61,7 @@ namespace eDocPluginPrintDOC
 
             setts = new SaveAsFormatSetts();
             setts.internalIndex = iIndex;
-            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.Text;
+            setts.saveAs = PrinterDOC.PrinterDOC.SaveAsType.plainText;
             setts.description = "Plain Text";
             setts.ext = "txt";
             SaveAsList.Add(setts);

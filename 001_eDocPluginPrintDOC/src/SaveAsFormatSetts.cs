@@ -8,7 +8,7 @@ namespace eDocPluginPrintDOC
     /// </summary>
     public class SaveAsFormatSetts
     {
-        public PrinterDOC.PrinterDOC.SaveAsType saveAs = PrinterDOC.PrinterDOC.SaveAsType.docx;
+        public PrinterDOC.PrinterDOC.SaveAsType saveAs = PrinterDOC.PrinterDOC.SaveAsType.wordprocessingML;
         public int internalIndex = 0;
         public String ext = "docx";
         public String description = "";

@@ -24,7 +24,7 @@ namespace eDocPluginPrintDOC
       public XMLProfile()
       {
         Name = "";
-        SaveAsFormat = (int) PrinterDOC.PrinterDOC.SaveAsType.docx;
+        SaveAsFormat = (int) PrinterDOC.PrinterDOC.SaveAsType.wordprocessingML;
         LaunchApp = false;
         ExtractTextMethod = 2;
       }
@@ -140,12 +140,12 @@ namespace eDocPluginPrintDOC
 
         // SaveAsFormat
         i = 0;
-        i = (int)PrinterDOC.PrinterDOC.SaveAsType.docx;
+        i = (int)PrinterDOC.PrinterDOC.SaveAsType.wordprocessingML;
         if (elem.Attributes["SaveAsFormat"] != null)
         {
           sVal = elem.Attributes["SaveAsFormat"].Value;
           if (!int.TryParse(sVal, out i))
-            i = (int)PrinterDOC.PrinterDOC.SaveAsType.docx;
+            i = (int)PrinterDOC.PrinterDOC.SaveAsType.wordprocessingML;
         }
         SaveAsFormat = i;
 

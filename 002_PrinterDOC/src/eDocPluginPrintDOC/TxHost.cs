@@ -174,6 +174,8 @@ namespace eDocPluginPrintDOC
 
             Process(); 
             
+            // Mono drops the close of a disabled window, so the form is enabled to close.
+            Enabled = true;
             Close();
         }
 
