@@ -29,6 +29,9 @@ namespace eDocPluginPrintDOC.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Folder);
             MyUtils.argPrinter = MyUtils.argPrinterAlt = Printer;
             MyUtils.xmlFiles = new XMLFiles();
+            PluginArguments.pluginName = Printer + "Plugin";
+            PluginArguments.specialPrinter = "";
+            PluginArguments.silentPlugin = PluginArguments.forceAddPlugin = false;
         }
 
         public string Path2(string name)
@@ -51,6 +54,28 @@ namespace eDocPluginPrintDOC.Tests
                 "<eDocPluginPrintDOC><eDocPlugin_PrintDOC_Settings SaveAsFormat=\"" + saveAsFormat + "\" LaunchApp=\"0\" ExtractTextMethod=\"1\" /></eDocPluginPrintDOC>");
         }
 
+        /// <summary>
+        /// The host's printers file: pairs of name and driver, each installed in Folder\name.
+        /// </summary>
+        public void WritePrinters(params string[] nameAndDriver)
+        {
+            string lines = "";
+            for (int i = 0; i < nameAndDriver.Length; i += 2)
+                lines += nameAndDriver[i] + "\t" + nameAndDriver[i + 1] + "\t" + Path2(nameAndDriver[i]) + "\n";
+            File.WriteAllText(Path2("printers.tsv"), lines);
+            Environment.SetEnvironmentVariable("PRINTERS_FILE", Path2("printers.tsv"));
+        }
+
+        public static RegistryKey ChainsKey(string printer)
+        {
+            return Registry.CurrentUser.CreateSubKey(EDocRoot + printer + "\\Plugins");
+        }
+
+        public string Ini(string printer)
+        {
+            return Path.Combine(Path2(printer), "Plugins", PluginArguments.pluginName + ".ini");
+        }
+
         public RegistryKey SettingsKey()
         {
             return Registry.CurrentUser.CreateSubKey(MyUtils.regPath + "\\" + Printer);
@@ -67,19 +92,20 @@ namespace eDocPluginPrintDOC.Tests
         }
 
         /// <summary>
-        /// Answers the next dialog of type T once the message loop is idle.
+        /// Answers the newest open dialog of type T once the message loop is idle.
         /// </summary>
         public static void Answer<T>(Action<T> answer) where T : Form
         {
             EventHandler idle = null;
             idle = (sender, e) =>
             {
-                foreach (Form form in Application.OpenForms)
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                 {
-                    if (form is T && form.Visible)
+                    T form = Application.OpenForms[i] as T;
+                    if (form != null && form.Visible)
                     {
                         Application.Idle -= idle;
-                        answer((T)form);
+                        answer(form);
                         return;
                     }
                 }
@@ -90,7 +116,14 @@ namespace eDocPluginPrintDOC.Tests
         public void Dispose()
         {
             Registry.CurrentUser.DeleteSubKeyTree(MyUtils.regPath + "\\" + Printer, false);
-            Registry.CurrentUser.DeleteSubKeyTree(EDocRoot + Printer, false);
+            using (RegistryKey root = Registry.CurrentUser.OpenSubKey(EDocRoot, true))
+            {
+                foreach (string key in root == null ? new string[0] : root.GetSubKeyNames())
+                {
+                    if (key.StartsWith(Printer, StringComparison.OrdinalIgnoreCase))
+                        root.DeleteSubKeyTree(key);
+                }
+            }
             Directory.Delete(Folder, true);
         }
     }

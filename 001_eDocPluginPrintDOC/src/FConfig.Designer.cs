@@ -214,7 +214,8 @@ namespace eDocPluginPrintDOC
             if( !fromLoad )
                 SaveDirty();
 
-            if( MyUtils.xmlFiles.currentProfile != null )
+            // Mono raises this event with no selection when the selected item is removed.
+            if( MyUtils.xmlFiles.currentProfile != null && cbProfiles.SelectedItem != null )
             {
                 XMLProfile nwProfile = ( XMLProfile )cbProfiles.SelectedItem;
 
