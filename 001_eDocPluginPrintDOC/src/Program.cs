@@ -22,7 +22,7 @@ namespace eDocPluginPrintDOC
                 switch (pair[0].ToLower())
                 {
                     case "/printer": MyUtils.argPrinter = PluginArguments.specialPrinter = value; break;
-                    case "/printeralt": MyUtils.argPrinterAlt = PluginArguments.specialPrinterAlt = value; break;
+                    case "/printeralt": MyUtils.argPrinterAlt = value; break;
                     case "/name": PluginArguments.pluginName = value; break;
                     case "/description": PluginArguments.pluginDescription = value; break;
                     case "/uilevel": PluginArguments.uiLevel = int.Parse(value); break;
