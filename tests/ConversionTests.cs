@@ -28,15 +28,15 @@ namespace eDocPluginPrintDOC.Tests
                     PrinterDOC.PrinterDOC printerDOC = new PrinterDOC.PrinterDOC();
                     printerDOC.Unlock();
                     printerDOC.PDFImportSettings_GenerateParagraphs = true;
-                    string output = box.Path2(type + (type == SaveAsType.wordprocessingML ? ".docx" : ".out"));
+                    string output = box.FileIn(type + (type == SaveAsType.wordprocessingML ? ".docx" : ".out"));
                     Assert.True(printerDOC.Export(pdf, output, type));
                     Assert.Contains(Sandbox.DemoLine, ReadText(output));
                 }
-                Assert.StartsWith(@"{\rtf1", File.ReadAllText(box.Path2("richTextFormat.out")));
+                Assert.StartsWith(@"{\rtf1", File.ReadAllText(box.FileIn("richTextFormat.out")));
 
-                File.WriteAllText(box.Path2("bad.pdf"), "not a PDF");
-                new PrinterDOC.PrinterDOC().Export(box.Path2("bad.pdf"), box.Path2("bad.rtf"), SaveAsType.richTextFormat);
-                Assert.False(File.Exists(box.Path2("bad.rtf")));
+                File.WriteAllText(box.FileIn("bad.pdf"), "not a PDF");
+                new PrinterDOC.PrinterDOC().Export(box.FileIn("bad.pdf"), box.FileIn("bad.rtf"), SaveAsType.richTextFormat);
+                Assert.False(File.Exists(box.FileIn("bad.rtf")));
             }
         }
 
@@ -48,13 +48,13 @@ namespace eDocPluginPrintDOC.Tests
                 string pdf = box.MakePdf("doc.pdf");
                 Assert.Equal(0, Program.Main(new[] { "/printer=" + box.Printer, "/printerAlt=" + box.Printer, pdf }));
                 Assert.True(File.Exists(Path.Combine(MyUtils.profilesFolder, "Default.xml")));
-                Assert.Equal(Sandbox.DemoLine, ReadText(box.Path2("doc.docx")));
+                Assert.Equal(Sandbox.DemoLine, ReadText(box.FileIn("doc.docx")));
 
                 box.WriteProfile("Text", (int)SaveAsType.plainText);
                 using (var key = box.SettingsKey())
                     key.SetValue("currentProfile", "Text");
                 Program.Main(new[] { "/printer=" + box.Printer, "/printerAlt=" + box.Printer, pdf });
-                Assert.Equal(Sandbox.DemoLine, ReadText(box.Path2("doc.txt")));
+                Assert.Equal(Sandbox.DemoLine, ReadText(box.FileIn("doc.txt")));
             }
         }
 
@@ -72,7 +72,7 @@ namespace eDocPluginPrintDOC.Tests
                 Sandbox.Answer<FConfig>(dialog => dialog.Close());
                 Program.Main(new[] { "/printer=" + box.Printer, "/printerAlt=" + box.Printer, pdf });
                 Assert.Empty(Directory.GetFiles(box.Folder, "doc.*ml"));
-                Assert.False(File.Exists(box.Path2("doc.docx")));
+                Assert.False(File.Exists(box.FileIn("doc.docx")));
 
                 Sandbox.Answer<FConfig>(dialog =>
                 {
@@ -81,7 +81,7 @@ namespace eDocPluginPrintDOC.Tests
                     Sandbox.Get<Button>(dialog, "buttonOK").PerformClick();
                 });
                 Program.Main(new[] { "/printer=" + box.Printer, "/printerAlt=" + box.Printer, pdf });
-                Assert.Contains(Sandbox.DemoLine, ReadText(box.Path2("doc.html")));
+                Assert.Contains(Sandbox.DemoLine, ReadText(box.FileIn("doc.html")));
             }
         }
     }

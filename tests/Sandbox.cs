@@ -34,7 +34,7 @@ namespace eDocPluginPrintDOC.Tests
             PluginArguments.silentPlugin = PluginArguments.forceAddPlugin = false;
         }
 
-        public string Path2(string name)
+        public string FileIn(string name)
         {
             return Path.Combine(Folder, name);
         }
@@ -44,8 +44,8 @@ namespace eDocPluginPrintDOC.Tests
             PdfDocumentBuilder builder = new PdfDocumentBuilder();
             PdfPageBuilder page = builder.AddPage(PageSize.A4);
             page.AddText("Printed text", 12, new PdfPoint(50, 700), builder.AddStandard14Font(Standard14Font.Helvetica));
-            File.WriteAllBytes(Path2(name), builder.Build());
-            return Path2(name);
+            File.WriteAllBytes(FileIn(name), builder.Build());
+            return FileIn(name);
         }
 
         public void WriteProfile(string name, int saveAsFormat)
@@ -61,9 +61,9 @@ namespace eDocPluginPrintDOC.Tests
         {
             string lines = "";
             for (int i = 0; i < nameAndDriver.Length; i += 2)
-                lines += nameAndDriver[i] + "\t" + nameAndDriver[i + 1] + "\t" + Path2(nameAndDriver[i]) + "\n";
-            File.WriteAllText(Path2("printers.tsv"), lines);
-            Environment.SetEnvironmentVariable("PRINTERS_FILE", Path2("printers.tsv"));
+                lines += nameAndDriver[i] + "\t" + nameAndDriver[i + 1] + "\t" + FileIn(nameAndDriver[i]) + "\n";
+            File.WriteAllText(FileIn("printers.tsv"), lines);
+            Environment.SetEnvironmentVariable("PRINTERS_FILE", FileIn("printers.tsv"));
         }
 
         public static RegistryKey ChainsKey(string printer)
@@ -73,7 +73,7 @@ namespace eDocPluginPrintDOC.Tests
 
         public string Ini(string printer)
         {
-            return Path.Combine(Path2(printer), "Plugins", PluginArguments.pluginName + ".ini");
+            return Path.Combine(FileIn(printer), "Plugins", PluginArguments.pluginName + ".ini");
         }
 
         public RegistryKey SettingsKey()
