@@ -4,7 +4,6 @@
 // as a .doc), HTML, XML, a CSS comment, and plain text in ANSI (code page 1252) or Unicode for
 // the text and internal formats.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -63,7 +62,8 @@ namespace TXTextControl
 
         public void Save(string path, StreamType streamType)
         {
-            string[] lines = Text.Replace("\r\n", "\n").Split('\n');
+            string text = Text.Replace("\r\n", "\n");
+            string[] lines = text.Split('\n');
             switch (streamType)
             {
                 case StreamType.WordprocessingML:
@@ -76,7 +76,7 @@ namespace TXTextControl
                 case StreamType.RichTextFormat:
                 case StreamType.MSWord:
                     StringBuilder rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ");
-                    foreach (char c in string.Join("\n", lines))
+                    foreach (char c in text)
                     {
                         if (c == '\\' || c == '{' || c == '}')
                             rtf.Append('\\').Append(c);
