@@ -11,10 +11,10 @@ namespace eDocPluginPrintDOC
         /// ChainCount, Chain1 to ChainN and "Current chain" (the current chain's ID).
         /// </summary>
         string regPathEDoc = "Software\\GalviVel\\eDocPrintPro";
-        string name = "";
 
         public eDocPrinter()
         {
+            Name = "";
             Chains = new List<eDocChain>();
         }
 
@@ -24,17 +24,7 @@ namespace eDocPluginPrintDOC
             Name = name;
         }
 
-        public string Name
-        {
-            get
-            {
-                return name;
-            }
-            set
-            {
-                name = value ?? "";
-            }
-        }
+        public string Name { get; set;}
         public List<eDocChain> Chains { get; set;}
 
         /// <summary>
