@@ -35,8 +35,9 @@ namespace eDocPluginPrintDOC.Tests
                 Assert.StartsWith(@"{\rtf1", File.ReadAllText(box.FileIn("richTextFormat.out")));
 
                 File.WriteAllText(box.FileIn("bad.pdf"), "not a PDF");
-                new PrinterDOC.PrinterDOC().Export(box.FileIn("bad.pdf"), box.FileIn("bad.rtf"), SaveAsType.richTextFormat);
+                Assert.False(new PrinterDOC.PrinterDOC().Export(box.FileIn("bad.pdf"), box.FileIn("bad.rtf"), SaveAsType.richTextFormat));
                 Assert.False(File.Exists(box.FileIn("bad.rtf")));
+                Assert.False(new PrinterDOC.PrinterDOC().Export(pdf, Path.Combine(box.Folder, "missing", "out.rtf"), SaveAsType.richTextFormat));
             }
         }
 
@@ -55,6 +56,9 @@ namespace eDocPluginPrintDOC.Tests
                     key.SetValue("currentProfile", "Text");
                 Program.Main(new[] { "/printer=" + box.Printer, "/printerAlt=" + box.Printer, pdf });
                 Assert.Equal(Sandbox.DemoLine, ReadText(box.FileIn("doc.txt")));
+
+                File.WriteAllText(box.FileIn("bad.pdf"), "not a PDF");
+                Assert.Equal(1, Program.Main(new[] { "/printer=" + box.Printer, "/printerAlt=" + box.Printer, box.FileIn("bad.pdf") }));
             }
         }
 

@@ -55,7 +55,8 @@ namespace eDocPluginPrintDOC
             printerDOC.PDFImportSettings_GenerateLines = profile.ExtractTextMethod == 0;
             printerDOC.PDFImportSettings_GenerateParagraphs = profile.ExtractTextMethod == 1;
             printerDOC.PDFImportSettings_GenerateTextFrames = profile.ExtractTextMethod == 2;
-            printerDOC.Export(command, outputFile, format.saveAs);
+            if (!printerDOC.Export(command, outputFile, format.saveAs))
+                return 1;
 
             if (profile.LaunchApp)
                 Process.Start(outputFile);

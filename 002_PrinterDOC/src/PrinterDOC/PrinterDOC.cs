@@ -63,8 +63,8 @@ namespace PrinterDOC
         }
         
         /// <summary>
-        /// Runs a hidden form on a message loop and blocks until that form closes. It always
-        /// returns true, even if loading or saving failed.
+        /// Runs a hidden form on a message loop and blocks until that form closes. It returns
+        /// false when loading or saving failed.
         /// </summary>
         public bool Export(string inputPath, string outputPath, SaveAsType saveAs)
         {
@@ -82,7 +82,7 @@ namespace PrinterDOC
             // thread with no other loop already running on it.
             Application.Run(tx);
 
-            return true;
+            return tx.Saved;
         }
     }
 }

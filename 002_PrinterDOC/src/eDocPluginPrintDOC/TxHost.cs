@@ -54,6 +54,15 @@ namespace eDocPluginPrintDOC
             set;
         }
 
+        /// <summary>
+        /// True once the output file was saved; a failed load or save leaves it false.
+        /// </summary>
+        public bool Saved
+        {
+            get;
+            private set;
+        }
+
         public TxHost()
         {
             InitializeComponent();
@@ -130,11 +139,11 @@ namespace eDocPluginPrintDOC
             }
 
 
-            // Save errors are swallowed, so callers cannot tell whether the output file was
-            // written.
+            // Save errors are caught; Saved tells the caller whether the output file was written.
             try
             {
                 textControl1.Save(OutputFile, saveAs);
+                Saved = true;
 
             }
             catch
