@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -95,7 +96,7 @@ namespace eDocPluginPrintDOC.Tests
                 Button ok = Sandbox.Get<Button>(dialog, "buttonOK");
                 Assert.Equal("New profile (1)", name.Text);
                 Assert.True(ok.Enabled);
-                foreach (string refused in new[] { "", "  ", "New profile" })
+                foreach (string refused in new[] { "", "  ", "New profile", "Re|port" })
                 {
                     name.Text = refused;
                     Assert.False(ok.Enabled);
@@ -133,8 +134,17 @@ namespace eDocPluginPrintDOC.Tests
                 Assert.True(Exists("Copy of Yours"));
                 Assert.Equal("Copy of Yours", Sandbox.Get<ComboBox>(config, "cbProfiles").SelectedItem.ToString());
 
-                Sandbox.Answer<Form>(message => message.DialogResult = DialogResult.Yes);
+                // Unsaved edits, then Yes to every question while deleting.
+                Sandbox.Get<CheckBox>(config, "cbLaunchApp").Checked = true;
+                EventHandler yes = (sender, e) =>
+                {
+                    Form message = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (message != config)
+                        message.DialogResult = DialogResult.Yes;
+                };
+                Application.Idle += yes;
                 Sandbox.Get<Button>(config, "btDelete").PerformClick();
+                Application.Idle -= yes;
                 Assert.False(Exists("Copy of Yours"));
                 Assert.Equal(2, Sandbox.Get<ComboBox>(config, "cbProfiles").Items.Count);
                 config.Close();

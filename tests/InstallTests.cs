@@ -46,6 +46,7 @@ namespace eDocPluginPrintDOC.Tests
                 Assert.Equal(2, read.Chains.Count);
                 Assert.Equal("About Chain1", read.Chains[0].Description);
                 Assert.Equal("XChain1", Assert.Single(read.Chains[0].Plugins).Name);
+                Assert.Equal(box.Printer, read.Chains[0].Plugins[0].Printer);
                 Assert.Same(read.Chains[1], read.CurrentChain);
                 Assert.Same(read.Chains[0], Assert.Single(read.GetChainsWithPlugin("xchain1")));
                 Assert.Same(read.Chains[1], Assert.Single(read.GetChainsWithoutPlugin("XChain1")));
@@ -115,7 +116,8 @@ namespace eDocPluginPrintDOC.Tests
                 {
                     DataGridView grid = Sandbox.Get<DataGridView>(dialog, "dgvPrintersChains");
                     Assert.Equal("Mail", grid.Rows[1].Cells[1].Value);
-                    grid.Rows[1].Cells[2].Value = true;
+                    Sandbox.Call(dialog, "dgvPrintersChains_CellContentClick", null, new DataGridViewCellEventArgs(2, -1));
+                    Sandbox.Call(dialog, "dgvPrintersChains_CellContentClick", null, new DataGridViewCellEventArgs(2, 1));
                     Sandbox.Get<Button>(dialog, "btAdd").PerformClick();
                 });
                 Assert.True(new PluginInstall().Install());

@@ -36,7 +36,7 @@ namespace eDocPluginPrintDOC.Tests
         public void LoadXml_FallsBackOnBadOrMissingAttributes()
         {
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<r><eDocPlugin_PrintDOC_Settings SaveAsFormat='x' LaunchApp='5' ExtractTextMethod='9' /></r>");
+            doc.LoadXml("<r><!-- note --><eDocPlugin_PrintDOC_Settings SaveAsFormat='x' LaunchApp='5' ExtractTextMethod='9' /></r>");
             XMLProfile profile = new XMLProfile();
             profile.LoadXml(doc.DocumentElement);
             Assert.Equal((int)PrinterDOC.PrinterDOC.SaveAsType.wordprocessingML, profile.SaveAsFormat);

@@ -345,12 +345,15 @@ namespace eDocPluginPrintDOC
                         System.Windows.Forms.MessageBox.Show( er.Message );
                     };
                 }
+                // The deleted profile is still current: no save prompt may write it back.
+                fromLoad = true;
                 cbProfiles.Items.RemoveAt( cbProfiles.SelectedIndex );
                 if( cbProfiles.Items.Count > 0 )
                 {
                     cbProfiles.SelectedIndex = 0;
                     MyUtils.xmlFiles.SaveReg();
                 }
+                fromLoad = false;
             }
         }
 

@@ -141,10 +141,11 @@ namespace eDocPluginPrintDOC
 
         /// <summary>
         /// The grid edits only from code, so the checkbox does not toggle by itself. This handler
-        /// flips it and treats null as unchecked.
+        /// flips it and treats null as unchecked. A click on a column header (row -1) does nothing.
         /// </summary>
         private void dgvPrintersChains_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             DataGridViewRow r = dgvPrintersChains.Rows[e.RowIndex];
             if (e.ColumnIndex == 2)
             {

@@ -16,6 +16,8 @@ namespace eDocPluginPrintDOC
     private Button buttonCancel;
 
     string profileName = "";
+    // Characters that Windows forbids in file names.
+    const string noFileChars = @"\/:*?""<>|";
     public profileAction action = profileAction.copyProfile;
 
     public SaveProfile()
@@ -56,13 +58,14 @@ namespace eDocPluginPrintDOC
     }
 
     /// <summary>
-    /// OK is enabled only for non-blank text that names no existing profile file. When renaming,
+    /// OK is enabled only for non-blank text without forbidden characters (a paste skips the key
+    /// filter) that names no existing profile file. When renaming,
     /// the field starts with the current name, so OK stays off until the text changes.
     /// </summary>
     void EnableOK()
     {
       string resName = "";
-      bool enable = textBoxName.Text.Trim().Length > 0;
+      bool enable = textBoxName.Text.Trim().Length > 0 && textBoxName.Text.IndexOfAny(noFileChars.ToCharArray()) < 0;
       if (enable)
         enable = CheckProfile(textBoxName.Text, out resName);
       
@@ -88,7 +91,7 @@ namespace eDocPluginPrintDOC
     {
       // Keys for characters that Windows forbids in file names are swallowed, because the text
       // becomes a profile file name.
-      string noChars = @"\/:*?""<>|";
+      string noChars = noFileChars;
       foreach (char ch in noChars)
         noChars += ch;
 

@@ -184,10 +184,10 @@ namespace eDocPluginPrintDOC
 
         // Every matching child is applied in order, so a later settings element overrides an
         // earlier one.
-        foreach (XmlElement child in node.ChildNodes)
+        foreach (XmlNode child in node.ChildNodes)
         {
           if (child.Name == "eDocPlugin_PrintDOC_Settings")
-            Load_Settings(child);
+            Load_Settings((XmlElement)child);
         }
 
         return true;

@@ -256,7 +256,7 @@ namespace eDocPluginPrintDOC
                                     if (plrStr.Length != 0)
                                     {
                                         eDocPlugin plugin = new eDocPlugin();
-                                        plugin.Printer = Name;
+                                        plugin.Printer = Printer.Name;
                                         plugin.eDocPrn = Printer;
                                         plugin.Chain = chainNameLoc;
                                         plugin.Name = plrStr;
