@@ -16,8 +16,6 @@ namespace eDocPluginPrintDOC
     private Button buttonCancel;
 
     string profileName = "";
-    // Characters that Windows forbids in file names.
-    const string noFileChars = @"\/:*?""<>|";
     public profileAction action = profileAction.copyProfile;
 
     public SaveProfile()
@@ -65,7 +63,7 @@ namespace eDocPluginPrintDOC
     void EnableOK()
     {
       string resName = "";
-      bool enable = textBoxName.Text.Trim().Length > 0 && textBoxName.Text.IndexOfAny(noFileChars.ToCharArray()) < 0;
+      bool enable = textBoxName.Text.Trim().Length > 0 && textBoxName.Text.IndexOfAny(MyUtils.invalidProfileChars) < 0;
       if (enable)
         enable = CheckProfile(textBoxName.Text, out resName);
       
@@ -91,7 +89,7 @@ namespace eDocPluginPrintDOC
     {
       // Keys for characters that Windows forbids in file names are swallowed, because the text
       // becomes a profile file name.
-      string noChars = noFileChars;
+      string noChars = @"\/:*?""<>|";
       foreach (char ch in noChars)
         noChars += ch;
 
