@@ -217,11 +217,11 @@ namespace eDocPluginPrintDOC
             // Mono raises this event with no selection when the selected item is removed.
             if( MyUtils.xmlFiles.currentProfile != null && cbProfiles.SelectedItem != null )
             {
-                XMLProfile nwProfile = ( XMLProfile )cbProfiles.SelectedItem;
+                XMLProfile selectedProfile = ( XMLProfile )cbProfiles.SelectedItem;
 
-                if( MyUtils.xmlFiles.currentProfile.Name.ToLower() != nwProfile.Name.ToLower() )
-                    MyUtils.xmlFiles.currentProfile = nwProfile;
-                LoadXMLValues( nwProfile );
+                if( MyUtils.xmlFiles.currentProfile.Name.ToLower() != selectedProfile.Name.ToLower() )
+                    MyUtils.xmlFiles.currentProfile = selectedProfile;
+                LoadXMLValues( selectedProfile );
             }
 
             if( isConfig == true )
@@ -296,17 +296,17 @@ namespace eDocPluginPrintDOC
         {
             SaveDirty();
 
-            SaveProfile copyProfile = new SaveProfile();
-            copyProfile.action = profileAction.renameProfile;
-            copyProfile.Text = Properties.Resources.TitleProfileRename;
+            SaveProfile renameProfile = new SaveProfile();
+            renameProfile.action = profileAction.renameProfile;
+            renameProfile.Text = Properties.Resources.TitleProfileRename;
 
             string testName = cbProfiles.SelectedItem.ToString();
             string oldPath = MyUtils.xmlFiles.currentProfile.GetXmlPath( true );
-            copyProfile.ProfileName = MyUtils.xmlFiles.currentProfile.Name;
+            renameProfile.ProfileName = MyUtils.xmlFiles.currentProfile.Name;
 
-            if (copyProfile.ShowDialog() == DialogResult.OK)
+            if (renameProfile.ShowDialog() == DialogResult.OK)
             {
-                MyUtils.xmlFiles.currentProfile.Name = copyProfile.ProfileName;
+                MyUtils.xmlFiles.currentProfile.Name = renameProfile.ProfileName;
                 File.Move( oldPath, MyUtils.xmlFiles.currentProfile.GetXmlPath( false ) );
                 MyUtils.xmlFiles.SaveReg();
 
@@ -403,13 +403,13 @@ namespace eDocPluginPrintDOC
 
         private static string GetGalviVel()
         {
-            string strr = Environment.GetFolderPath( Environment.SpecialFolder.CommonProgramFiles );
-            strr.TrimEnd( '\\' );
+            string folder = Environment.GetFolderPath( Environment.SpecialFolder.CommonProgramFiles );
+            folder.TrimEnd( '\\' );
 
-            strr += "\\GalviVel";
+            folder += "\\GalviVel";
 
 
-            return strr;
+            return folder;
         }
 
         private void btActivate_Click( object sender, EventArgs e )

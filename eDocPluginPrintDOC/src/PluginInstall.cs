@@ -11,7 +11,7 @@ namespace eDocPluginPrintDOC
     public class PluginInstall
     {
         private Port ePort;
-        private List<eDocPrinter> printerNames = new List<eDocPrinter>();
+        private List<eDocPrinter> printers = new List<eDocPrinter>();
         private List<string> availablePlugins = new List<string>();
         private List<eDocChain> chainWithoutPlugin = new List<eDocChain>();
 
@@ -20,7 +20,7 @@ namespace eDocPluginPrintDOC
         /// <summary>
         /// Order matters. The settings files are written once printers are known. Chains must be
         /// loaded before chains without the plugin can be listed. GetAvailablePlugins reads
-        /// printerNames[0], which the count check above guarantees.
+        /// printers[0], which the count check above guarantees.
         /// </summary>
         public bool Install()
         {
@@ -31,11 +31,11 @@ namespace eDocPluginPrintDOC
 
             GetPrinters();
 
-            if (printerNames == null)
+            if (printers == null)
             {
                 return false;
             }
-            if (printerNames.Count == 0)
+            if (printers.Count == 0)
             {
                 return false;
             }
@@ -90,11 +90,11 @@ namespace eDocPluginPrintDOC
                 // The port numbers printers from 1.
                 for (short i = 1; i <= num; i++)
                 {
-                    string tempName = ePort.GetPrinterNameFromIndex(i);
-                    bool isOurPrinter = IsEDocPrintPro(tempName);
+                    string printerName = ePort.GetPrinterNameFromIndex(i);
+                    bool isOurPrinter = IsEDocPrintPro(printerName);
                     if (isOurPrinter)
                     {
-                        string iniPath = GetIniPath(tempName);
+                        string iniPath = GetIniPath(printerName);
                         if (File.Exists(iniPath))
                         {
                             try
@@ -169,7 +169,7 @@ namespace eDocPluginPrintDOC
         /// </summary>
         private void ForceAddSilentPlugin()
         {
-            foreach (var p in printerNames)
+            foreach (var p in printers)
             {
                 if (p.Chains == null)
                 {
@@ -226,10 +226,10 @@ namespace eDocPluginPrintDOC
                 }
                 else
                 {
-                    List<eDocChain> lChains = p.GetChainsWithPlugin(PluginArguments.pluginName);
+                    List<eDocChain> chainsWithPlugin = p.GetChainsWithPlugin(PluginArguments.pluginName);
                     List<eDocChain> lChainsToAdd = p.GetChainsWithoutPlugin(PluginArguments.pluginName);
 
-                    if (lChains.Count == 0)
+                    if (chainsWithPlugin.Count == 0)
                     {
                         if (p.CurrentChain.Plugins == null)
                         {
@@ -248,7 +248,7 @@ namespace eDocPluginPrintDOC
 
         private void GetChainsWithoutPlugin(string pluginName)
         {
-            foreach (eDocPrinter prn in printerNames)
+            foreach (eDocPrinter prn in printers)
             {
                 chainWithoutPlugin.AddRange(prn.GetChainsWithoutPlugin(pluginName));
             }
@@ -256,7 +256,7 @@ namespace eDocPluginPrintDOC
 
         private void GetChains()
         {
-            foreach (eDocPrinter prn in printerNames)
+            foreach (eDocPrinter prn in printers)
             {
                 prn.GetChains();
             }
@@ -264,7 +264,7 @@ namespace eDocPluginPrintDOC
 
         private void GetAvailablePlugins()
         {
-            string s = ePort.GetInstallFolder(printerNames[0].Name);
+            string s = ePort.GetInstallFolder(printers[0].Name);
             string folder = s.TrimEnd(new char[] { '\\' });
             folder = folder + "\\Plugins";
 
@@ -315,25 +315,25 @@ namespace eDocPluginPrintDOC
             for (short i = 0; i < num; i++)
             {
                 // The port numbers printers from 1, so loop index i maps to i + 1.
-                string tempName = ePort.GetPrinterNameFromIndex((short)(i + 1));
+                string printerName = ePort.GetPrinterNameFromIndex((short)(i + 1));
                 // With a special printer set, only the first name match, ignoring case, is kept
                 // and the driver check is skipped.
                 if (IsSpecialPrinter())
                 {
-                    if (tempName.ToLower() == PluginArguments.specialPrinter.ToLower())
+                    if (printerName.ToLower() == PluginArguments.specialPrinter.ToLower())
                     {
-                        eDocPrinter printer = new eDocPrinter(tempName);
-                        printerNames.Add(printer);
+                        eDocPrinter printer = new eDocPrinter(printerName);
+                        printers.Add(printer);
                         break;
                     }
                 }
                 else
                 {
-                    bool isOurPrinter = IsEDocPrintPro(tempName);
+                    bool isOurPrinter = IsEDocPrintPro(printerName);
                     if (isOurPrinter)
                     {
-                        eDocPrinter printer = new eDocPrinter(tempName);
-                        printerNames.Add(printer);
+                        eDocPrinter printer = new eDocPrinter(printerName);
+                        printers.Add(printer);
                     }
                 }
             }
@@ -344,9 +344,8 @@ namespace eDocPluginPrintDOC
         /// whose name ends with the given name. Any error, including a null driver name, gives
         /// false.
         /// </summary>
-        private static bool IsEDocPrintPro(string prn)
+        private static bool IsEDocPrintPro(string printerName)
         {
-            String printerName= prn;
             string escapedName = (printerName ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
             string str = string.Format("SELECT * from Win32_Printer WHERE Name LIKE '%{0}'", escapedName);
             ManagementObjectSearcher searcher;
@@ -385,7 +384,7 @@ namespace eDocPluginPrintDOC
         /// </summary>
         private void AddINIs()
         {
-            foreach (eDocPrinter p in printerNames)
+            foreach (eDocPrinter p in printers)
             {
                 List<string> iniContents = new List<string>();
                 string filename = GetIniPath(p.Name);

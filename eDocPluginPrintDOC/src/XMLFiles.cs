@@ -38,33 +38,33 @@ namespace eDocPluginPrintDOC
         public bool GetXMLFilesFromFolder(string folder)
         {
           int iVal = 0;
-          string sCProf = "";
+          string currentProfileName = "";
 
           try
           {
             string RegistrySubPath = MyUtils.regPath + @"\" + MyUtils.argPrinterAlt;
-            using (RegistryKey licenseKey = Registry.CurrentUser.OpenSubKey(RegistrySubPath))
+            using (RegistryKey settingsKey = Registry.CurrentUser.OpenSubKey(RegistrySubPath))
             {
-              if (licenseKey != null)
+              if (settingsKey != null)
               {
                 // current profile
-                try { sCProf = (string)licenseKey.GetValue(@"currentProfile", MyUtils.defaultProfileName); }
+                try { currentProfileName = (string)settingsKey.GetValue(@"currentProfile", MyUtils.defaultProfileName); }
                 catch { }
 
                 // allow profile change
                 iVal = 0;
-                try { iVal = (int)licenseKey.GetValue(@"allow-select-profile", 0); }
+                try { iVal = (int)settingsKey.GetValue(@"allow-select-profile", 0); }
                 catch { }
                 bAllowSelectProfile = iVal == 0 ? false : true;
 
                 // security pane
                 iVal = 0;
-                try { iVal = (int)licenseKey.GetValue(@"show-security-pane", 0); }
+                try { iVal = (int)settingsKey.GetValue(@"show-security-pane", 0); }
                 catch { }
                 bShowSecPane = iVal == 0 ? false : true;
 
                 // close registry
-                licenseKey.Close();
+                settingsKey.Close();
               }
             }
           } catch {}
@@ -112,7 +112,7 @@ namespace eDocPluginPrintDOC
             profile.LoadXml();
             // The stored name is compared with the file name, ignoring case, not with
             // profile.Name.
-            if (sCProf.ToLower() == profileName.ToLower())
+            if (currentProfileName.ToLower() == profileName.ToLower())
               currentProfile = profile;
 
             if (defaultProfile)
@@ -144,16 +144,16 @@ namespace eDocPluginPrintDOC
            string RegistrySubPath = MyUtils.regPath + @"\" + MyUtils.argPrinterAlt;
            try
            {
-             using (RegistryKey licenseKey = Registry.CurrentUser.CreateSubKey(RegistrySubPath))
+             using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey(RegistrySubPath))
              {
-               if (licenseKey != null)
+               if (settingsKey != null)
                {
                  // A non-string object is stored as its ToString(), which for XMLProfile is Name,
                  // the value GetXMLFilesFromFolder reads back.
-                 licenseKey.SetValue(@"currentProfile", currentProfile);
-                 licenseKey.SetValue(@"allow-select-profile", bAllowSelectProfile ? 1 : 0);
-                 licenseKey.SetValue(@"show-security-pane", bShowSecPane ? 1 : 0);
-                 licenseKey.Close();
+                 settingsKey.SetValue(@"currentProfile", currentProfile);
+                 settingsKey.SetValue(@"allow-select-profile", bAllowSelectProfile ? 1 : 0);
+                 settingsKey.SetValue(@"show-security-pane", bShowSecPane ? 1 : 0);
+                 settingsKey.Close();
                }
              }
            } catch { }

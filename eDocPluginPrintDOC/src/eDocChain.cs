@@ -63,25 +63,25 @@ namespace eDocPluginPrintDOC
             return Name;
         }
 
-        private string GetStringValue(RegistryKey k, string keyName, string iniValue)
+        private string GetStringValue(RegistryKey k, string keyName, string defaultValue)
         {
-            string str = iniValue;
+            string str = defaultValue;
             try
             {
-                str = (string)k.GetValue(keyName, iniValue);
+                str = (string)k.GetValue(keyName, defaultValue);
             }
             catch { }
             return str;
         }
-        private bool GetBoolValue(RegistryKey k, string keyName, bool iniValue)
+        private bool GetBoolValue(RegistryKey k, string keyName, bool defaultValue)
         {
-            int T = iniValue ? 1 : 0;
+            int value = defaultValue ? 1 : 0;
             try
             {
-                T = (int)k.GetValue(keyName, T);
+                value = (int)k.GetValue(keyName, value);
             }
             catch { }
-            if (T != 0)
+            if (value != 0)
             {
                 return true;
             }
@@ -90,9 +90,9 @@ namespace eDocPluginPrintDOC
                 return false;
             }
         }
-        private int GetIntValue(RegistryKey k, string keyName, int iniValue)
+        private int GetIntValue(RegistryKey k, string keyName, int defaultValue)
         {
-            int ret = iniValue;
+            int ret = defaultValue;
             try
             {
                 ret = (int)k.GetValue(keyName, ret);
@@ -252,14 +252,14 @@ namespace eDocPluginPrintDOC
                                 // the trailing tab is skipped.
                                 for (int j = 2; j < values.Length; j++)
                                 {
-                                    String plrStr = values[j];
-                                    if (plrStr.Length != 0)
+                                    String pluginName = values[j];
+                                    if (pluginName.Length != 0)
                                     {
                                         eDocPlugin plugin = new eDocPlugin();
                                         plugin.Printer = Printer.Name;
                                         plugin.eDocPrn = Printer;
                                         plugin.Chain = chainNameLoc;
-                                        plugin.Name = plrStr;
+                                        plugin.Name = pluginName;
                                         Plugins.Add(plugin);
                                     }
                                 }
