@@ -124,7 +124,7 @@ namespace eDocPluginPrintDOC
             if( MyUtils.xmlFiles.currentProfile != null )
                 LoadXMLValues( MyUtils.xmlFiles.currentProfile );
 
-            if( !isConfig == true )
+            if( !isConfig )
             {
                 cbExtract.Enabled = false;
                 cbSaveAsFormat.Enabled = false;
@@ -224,7 +224,7 @@ namespace eDocPluginPrintDOC
                 LoadXMLValues( selectedProfile );
             }
 
-            if( isConfig == true )
+            if( isConfig )
             {
                 bool bEnable = true;
                 if( MyUtils.xmlFiles.currentProfile != null &&
@@ -300,7 +300,6 @@ namespace eDocPluginPrintDOC
             renameProfile.action = profileAction.renameProfile;
             renameProfile.Text = Properties.Resources.TitleProfileRename;
 
-            string testName = cbProfiles.SelectedItem.ToString();
             string oldPath = MyUtils.xmlFiles.currentProfile.GetXmlPath( true );
             renameProfile.ProfileName = MyUtils.xmlFiles.currentProfile.Name;
 
@@ -326,7 +325,6 @@ namespace eDocPluginPrintDOC
             if( MyUtils.xmlFiles.currentProfile.Name.ToLower() == MyUtils.defaultProfileName.ToLower() )
                 return;
 
-            string srcName = cbProfiles.SelectedItem.ToString();
             string srcPath = MyUtils.xmlFiles.currentProfile.GetXmlPath( true );
 
             if( MessageBox.Show( Properties.Resources.DeleProfile + "\"" + MyUtils.xmlFiles.currentProfile.Name + "\"",

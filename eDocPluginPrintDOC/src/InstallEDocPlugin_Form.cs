@@ -102,7 +102,7 @@ namespace eDocPluginPrintDOC
                 success = true;
             }
             catch { }
-            if (success == true)
+            if (success)
             {
                 this.Left = left;
                 this.Top = top;

@@ -91,8 +91,7 @@ namespace eDocPluginPrintDOC
                 for (short i = 1; i <= num; i++)
                 {
                     string printerName = ePort.GetPrinterNameFromIndex(i);
-                    bool isOurPrinter = IsEDocPrintPro(printerName);
-                    if (isOurPrinter)
+                    if (IsEDocPrintPro(printerName))
                     {
                         string iniPath = GetIniPath(printerName);
                         if (File.Exists(iniPath))
@@ -210,7 +209,6 @@ namespace eDocPluginPrintDOC
                             if (chain == null) continue;
                             if (chain.Name.Length == 0) continue;
 
-                            String regKeyName = chain.ID;
                             String chainDef = chain.Name + "\t" + chain.Description + "\t";
                             if (chain.Plugins != null)
                             {
@@ -219,7 +217,7 @@ namespace eDocPluginPrintDOC
                                     chainDef = chainDef + chainPlugin.Name + "\t";
                                 }
                             }
-                            key.SetValue(regKeyName, chainDef);
+                            key.SetValue(chain.ID, chainDef);
                         }
                         key.Close();
                     }
@@ -227,7 +225,6 @@ namespace eDocPluginPrintDOC
                 else
                 {
                     List<eDocChain> chainsWithPlugin = p.GetChainsWithPlugin(PluginArguments.pluginName);
-                    List<eDocChain> lChainsToAdd = p.GetChainsWithoutPlugin(PluginArguments.pluginName);
 
                     if (chainsWithPlugin.Count == 0)
                     {
@@ -264,8 +261,7 @@ namespace eDocPluginPrintDOC
 
         private void GetAvailablePlugins()
         {
-            string s = ePort.GetInstallFolder(printers[0].Name);
-            string folder = s.TrimEnd(new char[] { '\\' });
+            string folder = ePort.GetInstallFolder(printers[0].Name).TrimEnd(new char[] { '\\' });
             folder = folder + "\\Plugins";
 
             DirectoryInfo dir = new DirectoryInfo(folder);
@@ -329,8 +325,7 @@ namespace eDocPluginPrintDOC
                 }
                 else
                 {
-                    bool isOurPrinter = IsEDocPrintPro(printerName);
-                    if (isOurPrinter)
+                    if (IsEDocPrintPro(printerName))
                     {
                         eDocPrinter printer = new eDocPrinter(printerName);
                         printers.Add(printer);

@@ -90,8 +90,6 @@ namespace eDocPluginPrintDOC
       // Keys for characters that Windows forbids in file names are swallowed, because the text
       // becomes a profile file name.
       string noChars = @"\/:*?""<>|";
-      foreach (char ch in noChars)
-        noChars += ch;
 
       if (noChars.IndexOf(e.KeyChar) >= 0) e.Handled = true;
     }

@@ -55,13 +55,13 @@ namespace eDocPluginPrintDOC
                 iVal = 0;
                 try { iVal = (int)settingsKey.GetValue(@"allow-select-profile", 0); }
                 catch { }
-                bAllowSelectProfile = iVal == 0 ? false : true;
+                bAllowSelectProfile = iVal != 0;
 
                 // security pane
                 iVal = 0;
                 try { iVal = (int)settingsKey.GetValue(@"show-security-pane", 0); }
                 catch { }
-                bShowSecPane = iVal == 0 ? false : true;
+                bShowSecPane = iVal != 0;
 
                 // close registry
                 settingsKey.Close();

@@ -139,7 +139,6 @@ namespace eDocPluginPrintDOC
         string sVal = "";
 
         // SaveAsFormat
-        i = 0;
         i = (int)PrinterDOC.PrinterDOC.SaveAsType.wordprocessingML;
         if (elem.Attributes["SaveAsFormat"] != null)
         {
@@ -157,7 +156,7 @@ namespace eDocPluginPrintDOC
           if (!int.TryParse(sVal, out i))
             i = 0;
         }
-        LaunchApp = i != 0 ? true : false;
+        LaunchApp = i != 0;
 
         // ExtractTextMethod
         i = 0;
@@ -214,9 +213,7 @@ namespace eDocPluginPrintDOC
         catch { return false; }
 
         XmlElement root = xmlDoc.DocumentElement;
-        bool b = LoadXml(root);
-
-        return b;
+        return LoadXml(root);
       }
 
       public override string ToString()

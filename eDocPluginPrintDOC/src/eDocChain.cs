@@ -81,14 +81,7 @@ namespace eDocPluginPrintDOC
                 value = (int)k.GetValue(keyName, value);
             }
             catch { }
-            if (value != 0)
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return value != 0;
         }
         private int GetIntValue(RegistryKey k, string keyName, int defaultValue)
         {
@@ -215,11 +208,6 @@ namespace eDocPluginPrintDOC
                     chainCount = (int)key.GetValue("ChainCount", 0);
                 }
                 catch { }
-                try
-                {
-                    string currentChainRegName = (string)key.GetValue("Current chain", 0);
-                }
-                catch { }
                 
                 // Chain values are named Chain1 to ChainN, counting from 1.
                 for (int i = 1; i <= chainCount; i++)
@@ -227,8 +215,7 @@ namespace eDocPluginPrintDOC
                     chainNameLoc = "";
                 
                     String chainDef = "";
-                    String regKey = "";
-                    regKey = "Chain" + i.ToString();
+                    String regKey = "Chain" + i.ToString();
                     try
                     {
                         chainDef = (string)key.GetValue(regKey, "");
@@ -240,11 +227,7 @@ namespace eDocPluginPrintDOC
                         String[] values = chainDef.Split('\t');
                         if (values.Length > 1)
                         {
-                            if (values.Length > 1)
-                            {
-                                chainNameLoc = values[0];
-                                String desc = values[1];
-                            }
+                            chainNameLoc = values[0];
                             // Chain names match without regard to case.
                             if (chainNameLoc != "" && chainNameLoc.ToLower() == name.ToLower())
                             {

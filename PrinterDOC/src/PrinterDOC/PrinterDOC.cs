@@ -73,10 +73,10 @@ namespace PrinterDOC
             tx.OutputFile = outputPath;
             tx.SaveAsType = saveAs;                 
             // Each enabled flag is ORed in. With every flag off, the value passed is 0.
-            tx.TextExtractionMethod = (TXTextControl.PDFImportSettings)(PDFImportSettings_GenerateLines ? TXTextControl.PDFImportSettings.GenerateLines : 0) |
-                                                                       (PDFImportSettings_GenerateParagraphs ? TXTextControl.PDFImportSettings.GenerateParagraphs : 0) |
-                                                                       (PDFImportSettings_GenerateTextFrames ? TXTextControl.PDFImportSettings.GenerateTextFrames : 0) |
-                                                                       (PDFImportSettings_GenerateXML ? TXTextControl.PDFImportSettings.GenerateXML : 0);
+            tx.TextExtractionMethod = (PDFImportSettings_GenerateLines ? TXTextControl.PDFImportSettings.GenerateLines : 0) |
+                                      (PDFImportSettings_GenerateParagraphs ? TXTextControl.PDFImportSettings.GenerateParagraphs : 0) |
+                                      (PDFImportSettings_GenerateTextFrames ? TXTextControl.PDFImportSettings.GenerateTextFrames : 0) |
+                                      (PDFImportSettings_GenerateXML ? TXTextControl.PDFImportSettings.GenerateXML : 0);
 
             // Application.Run starts a message loop on the current thread. This needs an STA
             // thread with no other loop already running on it.
