@@ -136,7 +136,7 @@ namespace eDocPluginPrintDOC
                 cbSelectProfile.Visible = false;
                 lbProfiles.Top += 10;
                 cbProfiles.Top += 10;
-                tab.TabPages.RemoveAt( 1 );
+                tab.TabPages.Remove( tabAbout );
             }
 
             if( MyUtils.argPrinter.Length > 0 )

@@ -86,8 +86,8 @@ namespace eDocPluginPrintDOC
                 foreach (eDocChain chain in chainsWithoutPlugin)
                 {
                     DataGridViewRow r = dgvPrintersChains.Rows[dgvPrintersChains.Rows.Add()];
-                    r.Cells[0].Value = chain.Printer.Name;
-                    r.Cells[1].Value = chain.Name;
+                    r.Cells[colPrinters.Index].Value = chain.Printer.Name;
+                    r.Cells[colChains.Index].Value = chain.Name;
                     r.Tag = chain;
                 }
             }
@@ -122,7 +122,7 @@ namespace eDocPluginPrintDOC
             {
                 bool ok = true;
                 // A checkbox never clicked holds null, which counts as unchecked.
-                if (r.Cells[2].Value == null || !(bool)r.Cells[2].Value) ok = false;
+                if (r.Cells[colAdd.Index].Value == null || !(bool)r.Cells[colAdd.Index].Value) ok = false;
                 if (ok)
                 {
                     selectedChains.Add((eDocChain)r.Tag);
@@ -147,18 +147,18 @@ namespace eDocPluginPrintDOC
         {
             if (e.RowIndex < 0) return;
             DataGridViewRow r = dgvPrintersChains.Rows[e.RowIndex];
-            if (e.ColumnIndex == 2)
+            if (e.ColumnIndex == colAdd.Index)
             {
                 bool v = true;
-                if (r.Cells[2].Value == null)
+                if (r.Cells[colAdd.Index].Value == null)
                 {
                     v = false;
                 }
                 else
                 {
-                    v = (bool)r.Cells[2].Value;
+                    v = (bool)r.Cells[colAdd.Index].Value;
                 }
-                r.Cells[2].Value = !v;
+                r.Cells[colAdd.Index].Value = !v;
             }
         }
     }

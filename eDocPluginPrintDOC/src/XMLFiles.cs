@@ -101,7 +101,7 @@ namespace eDocPluginPrintDOC
 
             // "default.xml" in any letter case always becomes the fixed default name and goes
             // first in the list.
-            if (profileName.ToLower() == "default".ToLower())
+            if (profileName.ToLower() == MyUtils.defaultProfileName.ToLower())
             { // default profile always with fixed name
               profile.Name = MyUtils.defaultProfileName;
               defaultProfile = true;
